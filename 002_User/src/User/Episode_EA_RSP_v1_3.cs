@@ -1294,7 +1294,7 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
             __SignalEventArg__.SourceCodeLine = 833;
             Trace( "(SELECT_INPUT) [{0:d}]\r\n", (short)INPUT) ; 
             __SignalEventArg__.SourceCodeLine = 835;
-            G_SELECTED_INPUT = (ushort) ( (INPUT - 1) ) ; 
+            G_SELECTED_INPUT = (ushort) ( INPUT ) ; 
             __SignalEventArg__.SourceCodeLine = 837;
             API_SETOUTPUTSOURCE (  __SignalEventArg__ , (ushort)( G_SELECTED_OUTPUT ) , (ushort)( G_SELECTED_INPUT )) ; 
             
