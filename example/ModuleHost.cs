@@ -1,5 +1,5 @@
-// Does the Crestron control processor's part for the v1.3 module: creates it, gives its parameters, runs
-// FunctionMain, drives its inputs and reads its outputs by the module's own signal names.
+// Does the Crestron control processor's part for the v1.3 module, or the module it is given: creates it, gives its
+// parameters, runs FunctionMain, drives its inputs and reads its outputs by the module's own signal names.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -13,11 +13,13 @@ namespace Example
         // The size of the module's signal arrays, one element an output or input of the amplifier.
         const int ArraySize = 16;
 
-        readonly UserModuleClass_EPISODE_EA_RSP_V1_3 module = new UserModuleClass_EPISODE_EA_RSP_V1_3("EPISODE_EA_RSP_V1_3", "1", CrestronStringEncoding.eEncodingASCII);
+        readonly SplusObject module;
 
         // outputChanged gets "NAME = VALUE" or "NAME[INDEX] = VALUE" at each change of an output.
-        public ModuleHost(string ipAddress, string username, string password, Action<string> outputChanged)
+        public ModuleHost(string ipAddress, string username, string password, Action<string> outputChanged, SplusObject module = null)
         {
+            module ??= new UserModuleClass_EPISODE_EA_RSP_V1_3("EPISODE_EA_RSP_V1_3", "1", CrestronStringEncoding.eEncodingASCII);
+            this.module = module;
             module.LogosSplusInitialize();
             module.m_ParameterList[(uint)Number("IP_ADDRESS", "Parameter")].UpdateValue(ipAddress);
             module.m_ParameterList[(uint)Number("USERNAME", "Parameter")].UpdateValue(username);
@@ -67,20 +69,20 @@ namespace Example
         }
 
         // The number the module's NAME__KIND__ constant gives, null when it has none.
-        static uint? Number(string name, string kind)
+        uint? Number(string name, string kind)
         {
-            return (uint?)typeof(UserModuleClass_EPISODE_EA_RSP_V1_3).GetField($"{name}__{kind}__", BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null);
+            return (uint?)module.GetType().GetField($"{name}__{kind}__", BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null);
         }
 
-        static bool IsArray(string name)
+        bool IsArray(string name)
         {
-            return typeof(UserModuleClass_EPISODE_EA_RSP_V1_3).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).FieldType.IsGenericType;
+            return module.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).FieldType.IsGenericType;
         }
 
         // The name of the output with that number: the kind's constant with the highest number up to it.
-        static string Name(uint number, string kind)
+        string Name(uint number, string kind)
         {
-            FieldInfo signal = typeof(UserModuleClass_EPISODE_EA_RSP_V1_3).GetFields(BindingFlags.NonPublic | BindingFlags.Static)
+            FieldInfo signal = module.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Static)
                 .Where(field => field.Name.EndsWith($"__{kind}__") && (uint)field.GetValue(null) <= number)
                 .MaxBy(field => (uint)field.GetValue(null));
             string name = signal.Name[..^(kind.Length + 4)];

@@ -1,11 +1,14 @@
-// The jobs of the v1.3 module, through the example's ModuleHost, the Crestron stand-in and the amplifier
-// stand-in on 127.0.0.1:8080. Port 8080 is fixed, so all tests sit in this one class and run one at a time.
+// The jobs of the v1.3 module, and of v1.2 where they run through its own lines, through the example's ModuleHost,
+// the Crestron stand-in and the amplifier stand-in on 127.0.0.1:8080. Port 8080 is fixed, so all tests sit in this
+// one class and run one at a time.
 using System;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
+using Crestron.Logos.SplusObjects;
 using EpisodeAmp;
 using Example;
+using UserModule_EPISODE_EA_RSP_V1_2;
 using Xunit;
 
 public class ModuleTests : IDisposable
@@ -24,7 +27,11 @@ public class ModuleTests : IDisposable
         Console.SetOut(console);
     }
 
-    void StartModule(string password) { host = new ModuleHost("127.0.0.1", "admin", password, change => { }); }
+    void StartModule(string password, int version = 3)
+    {
+        SplusObject module = version == 2 ? new UserModuleClass_EPISODE_EA_RSP_V1_2("EPISODE_EA_RSP_V1_2", "1", CrestronStringEncoding.eEncodingASCII) : null;
+        host = new ModuleHost("127.0.0.1", "admin", password, change => { }, module);
+    }
 
     // The amplifier, with power 1, output 2 on input 9 and output 16 muted, so that the start-up feedback differs
     // from the module's zeros.
@@ -36,11 +43,12 @@ public class ModuleTests : IDisposable
         amplifier.Mute[15] = 1;
     }
 
-    void StartLoggedIn()
+    // v1.2 has no OUTPUT_MUTE: the last start-up feedback it shows is the volumes.
+    void StartLoggedIn(int version = 3)
     {
         StartAmplifier();
-        StartModule("secret");
-        Poll(() => host.Output("OUTPUT_MUTE", 16) == 1);
+        StartModule("secret", version);
+        Poll(() => version == 2 ? host.Output("OUTPUT_VOLUME", 16) == 50 : host.Output("OUTPUT_MUTE", 16) == 1);
     }
 
     // What the module traced so far; Console.SetOut's writer locks itself for each write.
@@ -84,10 +92,12 @@ public class ModuleTests : IDisposable
         Poll(() => amplifier.Power == 1);
     }
 
-    [Fact]
-    public void RoutingInEitherOrder()
+    [Theory]
+    [InlineData(2)]
+    [InlineData(3)]
+    public void RoutingInEitherOrder(int version)
     {
-        StartLoggedIn();
+        StartLoggedIn(version);
         host.Drive("SELECT_OUTPUT 2");
         host.Drive("SELECT_INPUT 5");
         Poll(() => amplifier.Source[1] == 5);
@@ -105,10 +115,12 @@ public class ModuleTests : IDisposable
         Assert.Equal(40, host.Output("OUTPUT_VOLUME", 2));
     }
 
-    [Fact]
-    public void VolumeStepsShowTheNewLevelOnRelease()
+    [Theory]
+    [InlineData(2)]
+    [InlineData(3)]
+    public void VolumeStepsShowTheNewLevelOnRelease(int version)
     {
-        StartLoggedIn();
+        StartLoggedIn(version);
         host.Drive("OUTPUT_VOLUME_UP 2");
         host.Drive("OUTPUT_VOLUME_DOWN 3");
         Poll(() => host.Output("OUTPUT_VOLUME", 2) == 51 && host.Output("OUTPUT_VOLUME", 3) == 49);

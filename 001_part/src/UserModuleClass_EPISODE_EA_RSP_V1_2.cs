@@ -1034,7 +1034,7 @@ object OUTPUT_VOLUME_UP_OnPush_2 ( Object __EventInfo__ )
         __context__.SourceCodeLine = 718;
         Trace( "(OUTPUT_VOLUME_UP) [{0:d}]\r\n", (short)( IDX )) ; 
         __context__.SourceCodeLine = 720;
-        API_OUTPUTVOLUMEDOWN (  __context__ , (ushort)( (IDX - 1) )) ; 
+        API_OUTPUTVOLUMEUP (  __context__ , (ushort)( (IDX - 1) )) ; 
         
         
     }
@@ -1075,7 +1075,7 @@ object OUTPUT_VOLUME_DOWN_OnPush_4 ( Object __EventInfo__ )
         __context__.SourceCodeLine = 733;
         Trace( "(OUTPUT_VOLUME_DOWN) [{0:d}]\r\n", (short)( IDX )) ; 
         __context__.SourceCodeLine = 735;
-        API_OUTPUTVOLUMEUP (  __context__ , (ushort)( (IDX - 1) )) ; 
+        API_OUTPUTVOLUMEDOWN (  __context__ , (ushort)( (IDX - 1) )) ; 
         
         
     }
@@ -1166,7 +1166,7 @@ object SELECT_INPUT_OnPush_8 ( Object __EventInfo__ )
         __context__.SourceCodeLine = 771;
         Trace( "(SELECT_INPUT) [{0:d}]\r\n", (short)( IDX )) ; 
         __context__.SourceCodeLine = 773;
-        G_SELECTED_INPUT = (ushort) ( (IDX - 1) ) ; 
+        G_SELECTED_INPUT = (ushort) ( IDX ) ; 
         __context__.SourceCodeLine = 775;
         API_SETOUTPUTSOURCE (  __context__ , (ushort)( G_SELECTED_OUTPUT ), (ushort)( G_SELECTED_INPUT )) ; 
         
