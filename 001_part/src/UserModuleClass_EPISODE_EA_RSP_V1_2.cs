@@ -1250,13 +1250,16 @@ object CLIENT_OnSocketReceive_12 ( Object __Info__ )
         
         
         __context__.SourceCodeLine = 805;
-        RCVDATA  .UpdateValue ( CLIENT .SocketRxBuf  ) ; 
-        __context__.SourceCodeLine = 807;
-        Functions.ClearBuffer ( CLIENT .SocketRxBuf ) ; 
-        __context__.SourceCodeLine = 809;
-        Trace( "(SOCKETRECEIVE): Data Received: {0}\r\n", RCVDATA ) ; 
-        __context__.SourceCodeLine = 811;
-        API_PARSERECEIVED (  __context__ , RCVDATA) ; 
+        while ( Functions.TestForTrue  ( ( Functions.Find( "\n" , CLIENT .SocketRxBuf ) )  ) ) 
+            { 
+            __context__.SourceCodeLine = 807;
+            RCVDATA  .UpdateValue ( Functions.Remove ( "\n" , CLIENT .SocketRxBuf )  ) ; 
+            __context__.SourceCodeLine = 809;
+            Trace( "(SOCKETRECEIVE): Data Received: {0}\r\n", RCVDATA ) ; 
+            __context__.SourceCodeLine = 811;
+            API_PARSERECEIVED (  __context__ , RCVDATA) ; 
+            __context__.SourceCodeLine = 805;
+            } 
         
         
     }

@@ -1379,13 +1379,16 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
             DATA  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 10240, this );
             
             __SignalEventArg__.SourceCodeLine = 867;
-            DATA  .UpdateValue ( CLIENT  .SocketRxBuf  ) ; 
-            __SignalEventArg__.SourceCodeLine = 869;
-            Functions.ClearBuffer ( CLIENT .SocketRxBuf ) ; 
-            __SignalEventArg__.SourceCodeLine = 871;
-            Trace( "(SOCKETRECEIVE): Data Received: {0}\r\n", DATA ) ; 
-            __SignalEventArg__.SourceCodeLine = 873;
-            API_PARSERECEIVED (  __SignalEventArg__ , DATA) ; 
+            while ( Functions.TestForTrue  ( ( Functions.Find( "\n" , CLIENT .SocketRxBuf ) )  ) ) 
+                { 
+                __SignalEventArg__.SourceCodeLine = 869;
+                DATA  .UpdateValue ( Functions.Remove ( "\n" , CLIENT .SocketRxBuf )  ) ; 
+                __SignalEventArg__.SourceCodeLine = 871;
+                Trace( "(SOCKETRECEIVE): Data Received: {0}\r\n", DATA ) ; 
+                __SignalEventArg__.SourceCodeLine = 873;
+                API_PARSERECEIVED (  __SignalEventArg__ , DATA) ; 
+                __SignalEventArg__.SourceCodeLine = 867;
+                } 
             
             
         }
