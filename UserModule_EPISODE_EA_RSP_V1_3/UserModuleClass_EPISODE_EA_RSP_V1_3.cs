@@ -1068,19 +1068,19 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
     object POWER_ON_OnPush_0 ( Object __EventInfo__ )
     
         { 
-        SignalEventArgs __context__ = (SignalEventArgs)__EventInfo__;
+        SignalEventArgs __SignalEventArg__ = (SignalEventArgs)__EventInfo__;
         try
         {
-            SplusExecutionContext __SignalEventArg__ = SplusThreadStartCode(__context__);
-            __SignalEventArg__.SourceCodeLine = 740;
+            SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
+            __context__.SourceCodeLine = 740;
             Trace( "(POWER_ON)\r\n") ; 
-            __SignalEventArg__.SourceCodeLine = 742;
-            API_SETPOWER (  __SignalEventArg__ , "1") ; 
+            __context__.SourceCodeLine = 742;
+            API_SETPOWER (  __context__ , "1") ; 
             
             
         }
         catch(Exception e) { ObjectCatchHandler(e); }
-        finally { ObjectFinallyHandler(__context__); }
+        finally { ObjectFinallyHandler(__SignalEventArg__); }
         return this;
         
     }
@@ -1088,19 +1088,19 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
     object POWER_OFF_OnPush_1 ( Object __EventInfo__ )
     
         { 
-        SignalEventArgs __context__ = (SignalEventArgs)__EventInfo__;
+        SignalEventArgs __SignalEventArg__ = (SignalEventArgs)__EventInfo__;
         try
         {
-            SplusExecutionContext __SignalEventArg__ = SplusThreadStartCode(__context__);
-            __SignalEventArg__.SourceCodeLine = 748;
+            SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
+            __context__.SourceCodeLine = 748;
             Trace( "(POWER_OFF)\r\n") ; 
-            __SignalEventArg__.SourceCodeLine = 750;
-            API_SETPOWER (  __SignalEventArg__ , "0") ; 
+            __context__.SourceCodeLine = 750;
+            API_SETPOWER (  __context__ , "0") ; 
             
             
         }
         catch(Exception e) { ObjectCatchHandler(e); }
-        finally { ObjectFinallyHandler(__context__); }
+        finally { ObjectFinallyHandler(__SignalEventArg__); }
         return this;
         
     }
@@ -1108,22 +1108,22 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
     object OUTPUT_VOLUME_UP_OnPush_2 ( Object __EventInfo__ )
     
         { 
-        SignalEventArgs __context__ = (SignalEventArgs)__EventInfo__;
+        SignalEventArgs __SignalEventArg__ = (SignalEventArgs)__EventInfo__;
         try
         {
-            SplusExecutionContext __SignalEventArg__ = SplusThreadStartCode(__context__);
+            SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
             ushort OUTPUT = 0;
-            __SignalEventArg__.SourceCodeLine = 757;
-            OUTPUT = (ushort) ( Functions.GetLastModifiedArrayIndex( __context__ ) ) ; 
-            __SignalEventArg__.SourceCodeLine = 759;
+            __context__.SourceCodeLine = 757;
+            OUTPUT = (ushort) ( Functions.GetLastModifiedArrayIndex( __SignalEventArg__ ) ) ; 
+            __context__.SourceCodeLine = 759;
             Trace( "(OUTPUT_VOLUME_UP) [{0:d}]\r\n", (short)OUTPUT) ; 
-            __SignalEventArg__.SourceCodeLine = 761;
-            API_OUTPUTVOLUMEUP (  __SignalEventArg__ , (ushort)( (OUTPUT - 1) )) ; 
+            __context__.SourceCodeLine = 761;
+            API_OUTPUTVOLUMEUP (  __context__ , (ushort)( (OUTPUT - 1) )) ; 
             
             
         }
         catch(Exception e) { ObjectCatchHandler(e); }
-        finally { ObjectFinallyHandler(__context__); }
+        finally { ObjectFinallyHandler(__SignalEventArg__); }
         return this;
         
     }
@@ -1131,17 +1131,17 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
     object OUTPUT_VOLUME_UP_OnRelease_3 ( Object __EventInfo__ )
     
         { 
-        SignalEventArgs __context__ = (SignalEventArgs)__EventInfo__;
+        SignalEventArgs __SignalEventArg__ = (SignalEventArgs)__EventInfo__;
         try
         {
-            SplusExecutionContext __SignalEventArg__ = SplusThreadStartCode(__context__);
-            __SignalEventArg__.SourceCodeLine = 766;
-            API_GETOUTPUTVOLUME (  __SignalEventArg__  ) ; 
+            SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
+            __context__.SourceCodeLine = 766;
+            API_GETOUTPUTVOLUME (  __context__  ) ; 
             
             
         }
         catch(Exception e) { ObjectCatchHandler(e); }
-        finally { ObjectFinallyHandler(__context__); }
+        finally { ObjectFinallyHandler(__SignalEventArg__); }
         return this;
         
     }
@@ -1149,22 +1149,22 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
     object OUTPUT_VOLUME_DOWN_OnPush_4 ( Object __EventInfo__ )
     
         { 
-        SignalEventArgs __context__ = (SignalEventArgs)__EventInfo__;
+        SignalEventArgs __SignalEventArg__ = (SignalEventArgs)__EventInfo__;
         try
         {
-            SplusExecutionContext __SignalEventArg__ = SplusThreadStartCode(__context__);
+            SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
             ushort OUTPUT = 0;
-            __SignalEventArg__.SourceCodeLine = 772;
-            OUTPUT = (ushort) ( Functions.GetLastModifiedArrayIndex( __context__ ) ) ; 
-            __SignalEventArg__.SourceCodeLine = 774;
+            __context__.SourceCodeLine = 772;
+            OUTPUT = (ushort) ( Functions.GetLastModifiedArrayIndex( __SignalEventArg__ ) ) ; 
+            __context__.SourceCodeLine = 774;
             Trace( "(OUTPUT_VOLUME_DOWN) [{0:d}]\r\n", (short)OUTPUT) ; 
-            __SignalEventArg__.SourceCodeLine = 776;
-            API_OUTPUTVOLUMEDOWN (  __SignalEventArg__ , (ushort)( (OUTPUT - 1) )) ; 
+            __context__.SourceCodeLine = 776;
+            API_OUTPUTVOLUMEDOWN (  __context__ , (ushort)( (OUTPUT - 1) )) ; 
             
             
         }
         catch(Exception e) { ObjectCatchHandler(e); }
-        finally { ObjectFinallyHandler(__context__); }
+        finally { ObjectFinallyHandler(__SignalEventArg__); }
         return this;
         
     }
@@ -1172,17 +1172,17 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
     object OUTPUT_VOLUME_DOWN_OnRelease_5 ( Object __EventInfo__ )
     
         { 
-        SignalEventArgs __context__ = (SignalEventArgs)__EventInfo__;
+        SignalEventArgs __SignalEventArg__ = (SignalEventArgs)__EventInfo__;
         try
         {
-            SplusExecutionContext __SignalEventArg__ = SplusThreadStartCode(__context__);
-            __SignalEventArg__.SourceCodeLine = 781;
-            API_GETOUTPUTVOLUME (  __SignalEventArg__  ) ; 
+            SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
+            __context__.SourceCodeLine = 781;
+            API_GETOUTPUTVOLUME (  __context__  ) ; 
             
             
         }
         catch(Exception e) { ObjectCatchHandler(e); }
-        finally { ObjectFinallyHandler(__context__); }
+        finally { ObjectFinallyHandler(__SignalEventArg__); }
         return this;
         
     }
@@ -1190,22 +1190,22 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
     object TOGGLE_MUTE_OUTPUT_OnPush_6 ( Object __EventInfo__ )
     
         { 
-        SignalEventArgs __context__ = (SignalEventArgs)__EventInfo__;
+        SignalEventArgs __SignalEventArg__ = (SignalEventArgs)__EventInfo__;
         try
         {
-            SplusExecutionContext __SignalEventArg__ = SplusThreadStartCode(__context__);
+            SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
             ushort OUTPUT = 0;
-            __SignalEventArg__.SourceCodeLine = 788;
-            OUTPUT = (ushort) ( Functions.GetLastModifiedArrayIndex( __context__ ) ) ; 
-            __SignalEventArg__.SourceCodeLine = 790;
+            __context__.SourceCodeLine = 788;
+            OUTPUT = (ushort) ( Functions.GetLastModifiedArrayIndex( __SignalEventArg__ ) ) ; 
+            __context__.SourceCodeLine = 790;
             Trace( "(TOGGLE_MUTE_OUTPUT) [{0:d}]\r\n", (short)OUTPUT) ; 
-            __SignalEventArg__.SourceCodeLine = 792;
-            API_TOGGLEOUTPUTMUTE (  __SignalEventArg__ , (ushort)( (OUTPUT - 1) )) ; 
+            __context__.SourceCodeLine = 792;
+            API_TOGGLEOUTPUTMUTE (  __context__ , (ushort)( (OUTPUT - 1) )) ; 
             
             
         }
         catch(Exception e) { ObjectCatchHandler(e); }
-        finally { ObjectFinallyHandler(__context__); }
+        finally { ObjectFinallyHandler(__SignalEventArg__); }
         return this;
         
     }
@@ -1213,22 +1213,22 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
     object MUTE_OUTPUT_ON_OnPush_7 ( Object __EventInfo__ )
     
         { 
-        SignalEventArgs __context__ = (SignalEventArgs)__EventInfo__;
+        SignalEventArgs __SignalEventArg__ = (SignalEventArgs)__EventInfo__;
         try
         {
-            SplusExecutionContext __SignalEventArg__ = SplusThreadStartCode(__context__);
+            SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
             ushort OUTPUT = 0;
-            __SignalEventArg__.SourceCodeLine = 798;
-            OUTPUT = (ushort) ( Functions.GetLastModifiedArrayIndex( __context__ ) ) ; 
-            __SignalEventArg__.SourceCodeLine = 800;
+            __context__.SourceCodeLine = 798;
+            OUTPUT = (ushort) ( Functions.GetLastModifiedArrayIndex( __SignalEventArg__ ) ) ; 
+            __context__.SourceCodeLine = 800;
             Trace( "(MUTE_OUTPUT_ON) [{0:d}]\r\n", (short)OUTPUT) ; 
-            __SignalEventArg__.SourceCodeLine = 802;
-            API_OUTPUTMUTEON (  __SignalEventArg__ , (ushort)( (OUTPUT - 1) )) ; 
+            __context__.SourceCodeLine = 802;
+            API_OUTPUTMUTEON (  __context__ , (ushort)( (OUTPUT - 1) )) ; 
             
             
         }
         catch(Exception e) { ObjectCatchHandler(e); }
-        finally { ObjectFinallyHandler(__context__); }
+        finally { ObjectFinallyHandler(__SignalEventArg__); }
         return this;
         
     }
@@ -1236,22 +1236,22 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
     object MUTE_OUTPUT_OFF_OnPush_8 ( Object __EventInfo__ )
     
         { 
-        SignalEventArgs __context__ = (SignalEventArgs)__EventInfo__;
+        SignalEventArgs __SignalEventArg__ = (SignalEventArgs)__EventInfo__;
         try
         {
-            SplusExecutionContext __SignalEventArg__ = SplusThreadStartCode(__context__);
+            SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
             ushort OUTPUT = 0;
-            __SignalEventArg__.SourceCodeLine = 809;
-            OUTPUT = (ushort) ( Functions.GetLastModifiedArrayIndex( __context__ ) ) ; 
-            __SignalEventArg__.SourceCodeLine = 811;
+            __context__.SourceCodeLine = 809;
+            OUTPUT = (ushort) ( Functions.GetLastModifiedArrayIndex( __SignalEventArg__ ) ) ; 
+            __context__.SourceCodeLine = 811;
             Trace( "(MUTE_OUTPUT_OFF) [{0:d}]\r\n", (short)OUTPUT) ; 
-            __SignalEventArg__.SourceCodeLine = 813;
-            API_OUTPUTMUTEOFF (  __SignalEventArg__ , (ushort)( (OUTPUT - 1) )) ; 
+            __context__.SourceCodeLine = 813;
+            API_OUTPUTMUTEOFF (  __context__ , (ushort)( (OUTPUT - 1) )) ; 
             
             
         }
         catch(Exception e) { ObjectCatchHandler(e); }
-        finally { ObjectFinallyHandler(__context__); }
+        finally { ObjectFinallyHandler(__SignalEventArg__); }
         return this;
         
     }
@@ -1259,24 +1259,24 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
     object SELECT_OUTPUT_OnPush_9 ( Object __EventInfo__ )
     
         { 
-        SignalEventArgs __context__ = (SignalEventArgs)__EventInfo__;
+        SignalEventArgs __SignalEventArg__ = (SignalEventArgs)__EventInfo__;
         try
         {
-            SplusExecutionContext __SignalEventArg__ = SplusThreadStartCode(__context__);
+            SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
             ushort OUTPUT = 0;
-            __SignalEventArg__.SourceCodeLine = 819;
-            OUTPUT = (ushort) ( Functions.GetLastModifiedArrayIndex( __context__ ) ) ; 
-            __SignalEventArg__.SourceCodeLine = 821;
+            __context__.SourceCodeLine = 819;
+            OUTPUT = (ushort) ( Functions.GetLastModifiedArrayIndex( __SignalEventArg__ ) ) ; 
+            __context__.SourceCodeLine = 821;
             Trace( "(SELECT_OUTPUT) [{0:d}]\r\n", (short)OUTPUT) ; 
-            __SignalEventArg__.SourceCodeLine = 823;
+            __context__.SourceCodeLine = 823;
             G_SELECTED_OUTPUT = (ushort) ( (OUTPUT - 1) ) ; 
-            __SignalEventArg__.SourceCodeLine = 825;
-            API_SETOUTPUTSOURCE (  __SignalEventArg__ , (ushort)( G_SELECTED_OUTPUT ) , (ushort)( G_SELECTED_INPUT )) ; 
+            __context__.SourceCodeLine = 825;
+            API_SETOUTPUTSOURCE (  __context__ , (ushort)( G_SELECTED_OUTPUT ) , (ushort)( G_SELECTED_INPUT )) ; 
             
             
         }
         catch(Exception e) { ObjectCatchHandler(e); }
-        finally { ObjectFinallyHandler(__context__); }
+        finally { ObjectFinallyHandler(__SignalEventArg__); }
         return this;
         
     }
@@ -1284,24 +1284,24 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
     object SELECT_INPUT_OnPush_10 ( Object __EventInfo__ )
     
         { 
-        SignalEventArgs __context__ = (SignalEventArgs)__EventInfo__;
+        SignalEventArgs __SignalEventArg__ = (SignalEventArgs)__EventInfo__;
         try
         {
-            SplusExecutionContext __SignalEventArg__ = SplusThreadStartCode(__context__);
+            SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
             ushort INPUT = 0;
-            __SignalEventArg__.SourceCodeLine = 831;
-            INPUT = (ushort) ( Functions.GetLastModifiedArrayIndex( __context__ ) ) ; 
-            __SignalEventArg__.SourceCodeLine = 833;
+            __context__.SourceCodeLine = 831;
+            INPUT = (ushort) ( Functions.GetLastModifiedArrayIndex( __SignalEventArg__ ) ) ; 
+            __context__.SourceCodeLine = 833;
             Trace( "(SELECT_INPUT) [{0:d}]\r\n", (short)INPUT) ; 
-            __SignalEventArg__.SourceCodeLine = 835;
+            __context__.SourceCodeLine = 835;
             G_SELECTED_INPUT = (ushort) ( INPUT ) ; 
-            __SignalEventArg__.SourceCodeLine = 837;
-            API_SETOUTPUTSOURCE (  __SignalEventArg__ , (ushort)( G_SELECTED_OUTPUT ) , (ushort)( G_SELECTED_INPUT )) ; 
+            __context__.SourceCodeLine = 837;
+            API_SETOUTPUTSOURCE (  __context__ , (ushort)( G_SELECTED_OUTPUT ) , (ushort)( G_SELECTED_INPUT )) ; 
             
             
         }
         catch(Exception e) { ObjectCatchHandler(e); }
-        finally { ObjectFinallyHandler(__context__); }
+        finally { ObjectFinallyHandler(__SignalEventArg__); }
         return this;
         
     }
@@ -1309,25 +1309,25 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
     object SET_OUTPUT_VOLUME_OnChange_11 ( Object __EventInfo__ )
     
         { 
-        SignalEventArgs __context__ = (SignalEventArgs)__EventInfo__;
+        SignalEventArgs __SignalEventArg__ = (SignalEventArgs)__EventInfo__;
         try
         {
-            SplusExecutionContext __SignalEventArg__ = SplusThreadStartCode(__context__);
+            SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
             short LEVEL = 0;
             ushort OUTPUT = 0;
-            __SignalEventArg__.SourceCodeLine = 844;
-            OUTPUT = (ushort) ( Functions.GetLastModifiedArrayIndex( __context__ ) ) ; 
-            __SignalEventArg__.SourceCodeLine = 846;
+            __context__.SourceCodeLine = 844;
+            OUTPUT = (ushort) ( Functions.GetLastModifiedArrayIndex( __SignalEventArg__ ) ) ; 
+            __context__.SourceCodeLine = 846;
             Trace( "(SET_OUTPUT_VOLUME) [{0:d}] - {1:d}\r\n", (short)OUTPUT, (short)SET_OUTPUT_VOLUME[ OUTPUT] .UshortValue) ; 
-            __SignalEventArg__.SourceCodeLine = 848;
+            __context__.SourceCodeLine = 848;
             LEVEL = (short) ( SET_OUTPUT_VOLUME[ OUTPUT].ShortValue ) ; 
-            __SignalEventArg__.SourceCodeLine = 850;
-            API_SETOUTPUTVOLUME (  __SignalEventArg__ , (ushort)( (OUTPUT - 1) ), (short)( LEVEL )) ; 
+            __context__.SourceCodeLine = 850;
+            API_SETOUTPUTVOLUME (  __context__ , (ushort)( (OUTPUT - 1) ), (short)( LEVEL )) ; 
             
             
         }
         catch(Exception e) { ObjectCatchHandler(e); }
-        finally { ObjectFinallyHandler(__context__); }
+        finally { ObjectFinallyHandler(__SignalEventArg__); }
         return this;
         
     }
@@ -1335,17 +1335,17 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
     object CLIENT_OnSocketConnect_12 ( Object __Info__ )
     
         { 
-        SocketEventInfo __context__ = (SocketEventInfo)__Info__;
+        SocketEventInfo __SocketInfo__ = (SocketEventInfo)__Info__;
         try
         {
-            SplusExecutionContext __SignalEventArg__ = SplusThreadStartCode(__context__);
-            __SignalEventArg__.SourceCodeLine = 855;
+            SplusExecutionContext __context__ = SplusThreadStartCode(__SocketInfo__);
+            __context__.SourceCodeLine = 855;
             Trace( "(SOCKETCONNECT)\r\n") ; 
             
             
         }
         catch(Exception e) { ObjectCatchHandler(e); }
-        finally { ObjectFinallyHandler(__context__); }
+        finally { ObjectFinallyHandler(__SocketInfo__); }
         return this;
         
     }
@@ -1353,17 +1353,17 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
     object CLIENT_OnSocketDisconnect_13 ( Object __Info__ )
     
         { 
-        SocketEventInfo __context__ = (SocketEventInfo)__Info__;
+        SocketEventInfo __SocketInfo__ = (SocketEventInfo)__Info__;
         try
         {
-            SplusExecutionContext __SignalEventArg__ = SplusThreadStartCode(__context__);
-            __SignalEventArg__.SourceCodeLine = 860;
+            SplusExecutionContext __context__ = SplusThreadStartCode(__SocketInfo__);
+            __context__.SourceCodeLine = 860;
             Trace( "(SOCKETDISCONNECT)\r\n") ; 
             
             
         }
         catch(Exception e) { ObjectCatchHandler(e); }
-        finally { ObjectFinallyHandler(__context__); }
+        finally { ObjectFinallyHandler(__SocketInfo__); }
         return this;
         
     }
@@ -1371,29 +1371,29 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
     object CLIENT_OnSocketReceive_14 ( Object __Info__ )
     
         { 
-        SocketEventInfo __context__ = (SocketEventInfo)__Info__;
+        SocketEventInfo __SocketInfo__ = (SocketEventInfo)__Info__;
         try
         {
-            SplusExecutionContext __SignalEventArg__ = SplusThreadStartCode(__context__);
+            SplusExecutionContext __context__ = SplusThreadStartCode(__SocketInfo__);
             CrestronString DATA;
             DATA  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 10240, this );
             
-            __SignalEventArg__.SourceCodeLine = 867;
+            __context__.SourceCodeLine = 867;
             while ( Functions.TestForTrue  ( ( Functions.Find( "\n" , CLIENT .SocketRxBuf ) )  ) ) 
                 { 
-                __SignalEventArg__.SourceCodeLine = 869;
+                __context__.SourceCodeLine = 869;
                 DATA  .UpdateValue ( Functions.Remove ( "\n" , CLIENT .SocketRxBuf )  ) ; 
-                __SignalEventArg__.SourceCodeLine = 871;
+                __context__.SourceCodeLine = 871;
                 Trace( "(SOCKETRECEIVE): Data Received: {0}\r\n", DATA ) ; 
-                __SignalEventArg__.SourceCodeLine = 873;
-                API_PARSERECEIVED (  __SignalEventArg__ , DATA) ; 
-                __SignalEventArg__.SourceCodeLine = 867;
+                __context__.SourceCodeLine = 873;
+                API_PARSERECEIVED (  __context__ , DATA) ; 
+                __context__.SourceCodeLine = 867;
                 } 
             
             
         }
         catch(Exception e) { ObjectCatchHandler(e); }
-        finally { ObjectFinallyHandler(__context__); }
+        finally { ObjectFinallyHandler(__SocketInfo__); }
         return this;
         
     }
@@ -1401,25 +1401,25 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
     object CLIENT_OnSocketStatus_15 ( Object __Info__ )
     
         { 
-        SocketEventInfo __context__ = (SocketEventInfo)__Info__;
+        SocketEventInfo __SocketInfo__ = (SocketEventInfo)__Info__;
         try
         {
-            SplusExecutionContext __SignalEventArg__ = SplusThreadStartCode(__context__);
+            SplusExecutionContext __context__ = SplusThreadStartCode(__SocketInfo__);
             ushort STATUS = 0;
-            __SignalEventArg__.SourceCodeLine = 880;
-            STATUS = (ushort) ( __context__ .SocketStatus ) ; 
-            __SignalEventArg__.SourceCodeLine = 882;
-            Trace( "(SOCKETSTATUS): Status: {0}\r\n", GETSOCKETERROR( __SignalEventArg__ , (ushort)( STATUS ) ) ) ; 
-            __SignalEventArg__.SourceCodeLine = 884;
+            __context__.SourceCodeLine = 880;
+            STATUS = (ushort) ( __SocketInfo__.SocketStatus ) ; 
+            __context__.SourceCodeLine = 882;
+            Trace( "(SOCKETSTATUS): Status: {0}\r\n", GETSOCKETERROR( __context__ , (ushort)( STATUS ) ) ) ; 
+            __context__.SourceCodeLine = 884;
             if ( Functions.TestForTrue  ( ( Functions.BoolToInt( !(STATUS == G_SOCKETSTATUS) ))  ) ) 
                 { 
-                __SignalEventArg__.SourceCodeLine = 885;
+                __context__.SourceCodeLine = 885;
                 G_SOCKETSTATUS = (short) ( STATUS ) ; 
-                __SignalEventArg__.SourceCodeLine = 887;
+                __context__.SourceCodeLine = 887;
                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt (G_SOCKETSTATUS == 2) )  ) ) 
                     {
-                    __SignalEventArg__.SourceCodeLine = 888;
-                    API_LOGIN (  __SignalEventArg__  ) ; 
+                    __context__.SourceCodeLine = 888;
+                    API_LOGIN (  __context__  ) ; 
                     }
                 
                 }
@@ -1427,7 +1427,7 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
             
         }
         catch(Exception e) { ObjectCatchHandler(e); }
-        finally { ObjectFinallyHandler(__context__); }
+        finally { ObjectFinallyHandler(__SocketInfo__); }
         return this;
         
     }
