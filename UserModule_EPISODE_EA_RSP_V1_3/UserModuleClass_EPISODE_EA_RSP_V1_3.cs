@@ -1470,50 +1470,50 @@ public override void LogosSplusInitialize()
     POWER_OFF = new DigitalInput( POWER_OFF__DigitalInput__, this );
     m_DigitalInputList.Add( POWER_OFF__DigitalInput__, POWER_OFF );
     
-    SELECT_OUTPUT = new InOutArray<DigitalInput>( OUTPUT_VOLUME__AnalogSerialOutput__, this );
-    for( uint i = 0; i < OUTPUT_VOLUME__AnalogSerialOutput__; i++ )
+    SELECT_OUTPUT = new InOutArray<DigitalInput>( 16, this );
+    for( uint i = 0; i < 16; i++ )
         {
         SELECT_OUTPUT[i+1] = new DigitalInput( SELECT_OUTPUT__DigitalInput__ + i, SELECT_OUTPUT__DigitalInput__, this );
         m_DigitalInputList.Add( SELECT_OUTPUT__DigitalInput__ + i, SELECT_OUTPUT[i+1] );
         }
     
-    SELECT_INPUT = new InOutArray<DigitalInput>( OUTPUT_VOLUME__AnalogSerialOutput__, this );
-    for( uint i = 0; i < OUTPUT_VOLUME__AnalogSerialOutput__; i++ )
+    SELECT_INPUT = new InOutArray<DigitalInput>( 16, this );
+    for( uint i = 0; i < 16; i++ )
         {
         SELECT_INPUT[i+1] = new DigitalInput( SELECT_INPUT__DigitalInput__ + i, SELECT_INPUT__DigitalInput__, this );
         m_DigitalInputList.Add( SELECT_INPUT__DigitalInput__ + i, SELECT_INPUT[i+1] );
         }
     
-    OUTPUT_VOLUME_UP = new InOutArray<DigitalInput>( OUTPUT_VOLUME__AnalogSerialOutput__, this );
-    for( uint i = 0; i < OUTPUT_VOLUME__AnalogSerialOutput__; i++ )
+    OUTPUT_VOLUME_UP = new InOutArray<DigitalInput>( 16, this );
+    for( uint i = 0; i < 16; i++ )
         {
         OUTPUT_VOLUME_UP[i+1] = new DigitalInput( OUTPUT_VOLUME_UP__DigitalInput__ + i, OUTPUT_VOLUME_UP__DigitalInput__, this );
         m_DigitalInputList.Add( OUTPUT_VOLUME_UP__DigitalInput__ + i, OUTPUT_VOLUME_UP[i+1] );
         }
     
-    OUTPUT_VOLUME_DOWN = new InOutArray<DigitalInput>( OUTPUT_VOLUME__AnalogSerialOutput__, this );
-    for( uint i = 0; i < OUTPUT_VOLUME__AnalogSerialOutput__; i++ )
+    OUTPUT_VOLUME_DOWN = new InOutArray<DigitalInput>( 16, this );
+    for( uint i = 0; i < 16; i++ )
         {
         OUTPUT_VOLUME_DOWN[i+1] = new DigitalInput( OUTPUT_VOLUME_DOWN__DigitalInput__ + i, OUTPUT_VOLUME_DOWN__DigitalInput__, this );
         m_DigitalInputList.Add( OUTPUT_VOLUME_DOWN__DigitalInput__ + i, OUTPUT_VOLUME_DOWN[i+1] );
         }
     
-    MUTE_OUTPUT_ON = new InOutArray<DigitalInput>( OUTPUT_VOLUME__AnalogSerialOutput__, this );
-    for( uint i = 0; i < OUTPUT_VOLUME__AnalogSerialOutput__; i++ )
+    MUTE_OUTPUT_ON = new InOutArray<DigitalInput>( 16, this );
+    for( uint i = 0; i < 16; i++ )
         {
         MUTE_OUTPUT_ON[i+1] = new DigitalInput( MUTE_OUTPUT_ON__DigitalInput__ + i, MUTE_OUTPUT_ON__DigitalInput__, this );
         m_DigitalInputList.Add( MUTE_OUTPUT_ON__DigitalInput__ + i, MUTE_OUTPUT_ON[i+1] );
         }
     
-    MUTE_OUTPUT_OFF = new InOutArray<DigitalInput>( OUTPUT_VOLUME__AnalogSerialOutput__, this );
-    for( uint i = 0; i < OUTPUT_VOLUME__AnalogSerialOutput__; i++ )
+    MUTE_OUTPUT_OFF = new InOutArray<DigitalInput>( 16, this );
+    for( uint i = 0; i < 16; i++ )
         {
         MUTE_OUTPUT_OFF[i+1] = new DigitalInput( MUTE_OUTPUT_OFF__DigitalInput__ + i, MUTE_OUTPUT_OFF__DigitalInput__, this );
         m_DigitalInputList.Add( MUTE_OUTPUT_OFF__DigitalInput__ + i, MUTE_OUTPUT_OFF[i+1] );
         }
     
-    TOGGLE_MUTE_OUTPUT = new InOutArray<DigitalInput>( OUTPUT_VOLUME__AnalogSerialOutput__, this );
-    for( uint i = 0; i < OUTPUT_VOLUME__AnalogSerialOutput__; i++ )
+    TOGGLE_MUTE_OUTPUT = new InOutArray<DigitalInput>( 16, this );
+    for( uint i = 0; i < 16; i++ )
         {
         TOGGLE_MUTE_OUTPUT[i+1] = new DigitalInput( TOGGLE_MUTE_OUTPUT__DigitalInput__ + i, TOGGLE_MUTE_OUTPUT__DigitalInput__, this );
         m_DigitalInputList.Add( TOGGLE_MUTE_OUTPUT__DigitalInput__ + i, TOGGLE_MUTE_OUTPUT[i+1] );
@@ -1522,29 +1522,29 @@ public override void LogosSplusInitialize()
     POWER_STATE = new DigitalOutput( POWER_STATE__DigitalOutput__, this );
     m_DigitalOutputList.Add( POWER_STATE__DigitalOutput__, POWER_STATE );
     
-    OUTPUT_MUTE = new InOutArray<DigitalOutput>( OUTPUT_VOLUME__AnalogSerialOutput__, this );
-    for( uint i = 0; i < OUTPUT_VOLUME__AnalogSerialOutput__; i++ )
+    OUTPUT_MUTE = new InOutArray<DigitalOutput>( 16, this );
+    for( uint i = 0; i < 16; i++ )
         {
         OUTPUT_MUTE[i+1] = new DigitalOutput( OUTPUT_MUTE__DigitalOutput__ + i, this );
         m_DigitalOutputList.Add( OUTPUT_MUTE__DigitalOutput__ + i, OUTPUT_MUTE[i+1] );
         }
     
-    SET_OUTPUT_VOLUME = new InOutArray<AnalogInput>( OUTPUT_VOLUME__AnalogSerialOutput__, this );
-    for( uint i = 0; i < OUTPUT_VOLUME__AnalogSerialOutput__; i++ )
+    SET_OUTPUT_VOLUME = new InOutArray<AnalogInput>( 16, this );
+    for( uint i = 0; i < 16; i++ )
         {
         SET_OUTPUT_VOLUME[i+1] = new AnalogInput( SET_OUTPUT_VOLUME__AnalogSerialInput__ + i, SET_OUTPUT_VOLUME__AnalogSerialInput__, this );
         m_AnalogInputList.Add( SET_OUTPUT_VOLUME__AnalogSerialInput__ + i, SET_OUTPUT_VOLUME[i+1] );
         }
     
-    OUTPUT_SOURCE = new InOutArray<AnalogOutput>( OUTPUT_VOLUME__AnalogSerialOutput__, this );
-    for( uint i = 0; i < OUTPUT_VOLUME__AnalogSerialOutput__; i++ )
+    OUTPUT_SOURCE = new InOutArray<AnalogOutput>( 16, this );
+    for( uint i = 0; i < 16; i++ )
         {
         OUTPUT_SOURCE[i+1] = new AnalogOutput( OUTPUT_SOURCE__AnalogSerialOutput__ + i, this );
         m_AnalogOutputList.Add( OUTPUT_SOURCE__AnalogSerialOutput__ + i, OUTPUT_SOURCE[i+1] );
         }
     
-    OUTPUT_VOLUME = new InOutArray<AnalogOutput>( OUTPUT_VOLUME__AnalogSerialOutput__, this );
-    for( uint i = 0; i < OUTPUT_VOLUME__AnalogSerialOutput__; i++ )
+    OUTPUT_VOLUME = new InOutArray<AnalogOutput>( 16, this );
+    for( uint i = 0; i < 16; i++ )
         {
         OUTPUT_VOLUME[i+1] = new AnalogOutput( OUTPUT_VOLUME__AnalogSerialOutput__ + i, this );
         m_AnalogOutputList.Add( OUTPUT_VOLUME__AnalogSerialOutput__ + i, OUTPUT_VOLUME[i+1] );
@@ -1560,25 +1560,25 @@ public override void LogosSplusInitialize()
     
     POWER_ON.OnDigitalPush.Add( new InputChangeHandlerWrapper( POWER_ON_OnPush_0, false ) );
     POWER_OFF.OnDigitalPush.Add( new InputChangeHandlerWrapper( POWER_OFF_OnPush_1, false ) );
-    for( uint i = 0; i < OUTPUT_VOLUME__AnalogSerialOutput__; i++ )
+    for( uint i = 0; i < 16; i++ )
         OUTPUT_VOLUME_UP[i+1].OnDigitalPush.Add( new InputChangeHandlerWrapper( OUTPUT_VOLUME_UP_OnPush_2, false ) );
-    for( uint i = 0; i < OUTPUT_VOLUME__AnalogSerialOutput__; i++ )
+    for( uint i = 0; i < 16; i++ )
         OUTPUT_VOLUME_UP[i+1].OnDigitalRelease.Add( new InputChangeHandlerWrapper( OUTPUT_VOLUME_UP_OnRelease_3, false ) );
-    for( uint i = 0; i < OUTPUT_VOLUME__AnalogSerialOutput__; i++ )
+    for( uint i = 0; i < 16; i++ )
         OUTPUT_VOLUME_DOWN[i+1].OnDigitalPush.Add( new InputChangeHandlerWrapper( OUTPUT_VOLUME_DOWN_OnPush_4, false ) );
-    for( uint i = 0; i < OUTPUT_VOLUME__AnalogSerialOutput__; i++ )
+    for( uint i = 0; i < 16; i++ )
         OUTPUT_VOLUME_DOWN[i+1].OnDigitalRelease.Add( new InputChangeHandlerWrapper( OUTPUT_VOLUME_DOWN_OnRelease_5, false ) );
-    for( uint i = 0; i < OUTPUT_VOLUME__AnalogSerialOutput__; i++ )
+    for( uint i = 0; i < 16; i++ )
         TOGGLE_MUTE_OUTPUT[i+1].OnDigitalPush.Add( new InputChangeHandlerWrapper( TOGGLE_MUTE_OUTPUT_OnPush_6, false ) );
-    for( uint i = 0; i < OUTPUT_VOLUME__AnalogSerialOutput__; i++ )
+    for( uint i = 0; i < 16; i++ )
         MUTE_OUTPUT_ON[i+1].OnDigitalPush.Add( new InputChangeHandlerWrapper( MUTE_OUTPUT_ON_OnPush_7, false ) );
-    for( uint i = 0; i < OUTPUT_VOLUME__AnalogSerialOutput__; i++ )
+    for( uint i = 0; i < 16; i++ )
         MUTE_OUTPUT_OFF[i+1].OnDigitalPush.Add( new InputChangeHandlerWrapper( MUTE_OUTPUT_OFF_OnPush_8, false ) );
-    for( uint i = 0; i < OUTPUT_VOLUME__AnalogSerialOutput__; i++ )
+    for( uint i = 0; i < 16; i++ )
         SELECT_OUTPUT[i+1].OnDigitalPush.Add( new InputChangeHandlerWrapper( SELECT_OUTPUT_OnPush_9, false ) );
-    for( uint i = 0; i < OUTPUT_VOLUME__AnalogSerialOutput__; i++ )
+    for( uint i = 0; i < 16; i++ )
         SELECT_INPUT[i+1].OnDigitalPush.Add( new InputChangeHandlerWrapper( SELECT_INPUT_OnPush_10, false ) );
-    for( uint i = 0; i < OUTPUT_VOLUME__AnalogSerialOutput__; i++ )
+    for( uint i = 0; i < 16; i++ )
         SET_OUTPUT_VOLUME[i+1].OnAnalogChange.Add( new InputChangeHandlerWrapper( SET_OUTPUT_VOLUME_OnChange_11, false ) );
     
     CLIENT.OnSocketConnect.Add( new SocketHandlerWrapper( CLIENT_OnSocketConnect_12, false ) );
