@@ -114,34 +114,34 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
     
     private ushort GETINT ( SplusExecutionContext __context__, CrestronString DATA , CrestronString VALUE )
         {
-        ushort RESULT = 0;
-        CrestronString RESULT2;
+        ushort TEMPV = 0;
+        CrestronString PREFIX;
         CrestronString TEMP;
-        RESULT2  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 128, this );
+        PREFIX  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 128, this );
         TEMP  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 1024, this );
         
         __context__.SourceCodeLine = 193;
         SetString( DATA ,  1 , TEMP ) ; 
         __context__.SourceCodeLine = 195;
-        RESULT = (ushort) ( Functions.Find( VALUE , TEMP ) ) ; 
+        TEMPV = (ushort) ( Functions.Find( VALUE , TEMP ) ) ; 
         __context__.SourceCodeLine = 197;
-        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (RESULT == 0) )  ) ) 
+        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (TEMPV == 0) )  ) ) 
             { 
             __context__.SourceCodeLine = 198;
             return (ushort)( Functions.ToInteger( -( 1 ) ) ) ; 
             } 
         
         __context__.SourceCodeLine = 200;
-        RESULT2  .UpdateValue ( Functions.Remove ( VALUE , TEMP )  ) ; 
+        PREFIX  .UpdateValue ( Functions.Remove ( VALUE , TEMP )  ) ; 
         __context__.SourceCodeLine = 201;
-        RESULT2  .UpdateValue ( Functions.Remove ( ":" , TEMP )  ) ; 
+        PREFIX  .UpdateValue ( Functions.Remove ( ":" , TEMP )  ) ; 
         __context__.SourceCodeLine = 203;
-        RESULT = (ushort) ( Functions.Find( "," , TEMP ) ) ; 
+        TEMPV = (ushort) ( Functions.Find( "," , TEMP ) ) ; 
         __context__.SourceCodeLine = 205;
-        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (RESULT > 0) )  ) ) 
+        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (TEMPV > 0) )  ) ) 
             { 
             __context__.SourceCodeLine = 206;
-            return (ushort)( Functions.Atoi( Functions.Left( TEMP, (int)( (RESULT - 1) ) ) )) ; 
+            return (ushort)( Functions.Atoi( Functions.Left( TEMP, (int)( (TEMPV - 1) ) ) )) ; 
             } 
         
         else 
@@ -155,9 +155,9 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
     private CrestronString GETVALUE ( SplusExecutionContext __context__, CrestronString DATA , CrestronString VALUE )
         {
         ushort TEMPV = 0;
-        CrestronString RESULT;
+        CrestronString PREFIX;
         CrestronString TEMP;
-        RESULT  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 128, this );
+        PREFIX  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 128, this );
         TEMP  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 1024, this );
         
         __context__.SourceCodeLine = 218;
@@ -172,9 +172,9 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
             } 
         
         __context__.SourceCodeLine = 225;
-        RESULT  .UpdateValue ( Functions.Remove ( VALUE , TEMP )  ) ; 
+        PREFIX  .UpdateValue ( Functions.Remove ( VALUE , TEMP )  ) ; 
         __context__.SourceCodeLine = 226;
-        RESULT  .UpdateValue ( Functions.Remove ( ":" , TEMP )  ) ; 
+        PREFIX  .UpdateValue ( Functions.Remove ( ":" , TEMP )  ) ; 
         __context__.SourceCodeLine = 227;
         TEMPV = (ushort) ( Functions.GetC( TEMP ) ) ; 
         __context__.SourceCodeLine = 229;
@@ -187,13 +187,13 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
     private CrestronString GETOBJECT ( SplusExecutionContext __context__, CrestronString DATA , CrestronString VALUE )
         {
         ushort TEMPV = 0;
-        CrestronString RESULT;
-        CrestronString RESULT_C;
-        CrestronString OBJTYPE;
+        CrestronString OPEN_BRACKET;
+        CrestronString CLOSE_BRACKET;
+        CrestronString PREFIX;
         CrestronString TEMPDATA;
-        RESULT  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 2, this );
-        RESULT_C  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 2, this );
-        OBJTYPE  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 128, this );
+        OPEN_BRACKET  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 2, this );
+        CLOSE_BRACKET  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 2, this );
+        PREFIX  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 128, this );
         TEMPDATA  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 1024, this );
         
         __context__.SourceCodeLine = 242;
@@ -208,25 +208,25 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
             } 
         
         __context__.SourceCodeLine = 249;
-        OBJTYPE  .UpdateValue ( Functions.Remove ( VALUE , TEMPDATA )  ) ; 
+        PREFIX  .UpdateValue ( Functions.Remove ( VALUE , TEMPDATA )  ) ; 
         __context__.SourceCodeLine = 250;
-        OBJTYPE  .UpdateValue ( Functions.Remove ( ":" , TEMPDATA )  ) ; 
+        PREFIX  .UpdateValue ( Functions.Remove ( ":" , TEMPDATA )  ) ; 
         __context__.SourceCodeLine = 253;
-        MakeString ( RESULT, "{0}", Functions.Left( TEMPDATA, 1 ) ) ; 
+        MakeString ( OPEN_BRACKET, "{0}", Functions.Left( TEMPDATA, 1 ) ) ; 
         __context__.SourceCodeLine = 256;
-        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (RESULT == "{") )  ) ) 
+        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (OPEN_BRACKET == "{") )  ) ) 
             { 
             __context__.SourceCodeLine = 257;
-            RESULT_C  .UpdateValue ( "}"  ) ; 
+            CLOSE_BRACKET  .UpdateValue ( "}"  ) ; 
             } 
         
         else 
             {
             __context__.SourceCodeLine = 258;
-            if ( Functions.TestForTrue  ( ( Functions.BoolToInt (RESULT == "[") )  ) ) 
+            if ( Functions.TestForTrue  ( ( Functions.BoolToInt (OPEN_BRACKET == "[") )  ) ) 
                 { 
                 __context__.SourceCodeLine = 259;
-                RESULT_C  .UpdateValue ( "]"  ) ; 
+                CLOSE_BRACKET  .UpdateValue ( "]"  ) ; 
                 }
             
             else 
@@ -238,12 +238,12 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
             }
         
         __context__.SourceCodeLine = 267;
-        TEMPV = (ushort) ( Functions.Find( RESULT_C , TEMPDATA ) ) ; 
+        TEMPV = (ushort) ( Functions.Find( CLOSE_BRACKET , TEMPDATA ) ) ; 
         __context__.SourceCodeLine = 269;
-        while ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( RESULT , TEMPDATA , (int)( TEMPV ) ) != 0) )  )  && Functions.TestForTrue  ( ( Functions.BoolToInt (TEMPV > Functions.Find( RESULT , TEMPDATA , (int)( TEMPV ) )) )  ) ) )  )  ) 
+        while ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( OPEN_BRACKET , TEMPDATA , (int)( TEMPV ) ) != 0) )  )  && Functions.TestForTrue  ( ( Functions.BoolToInt (TEMPV > Functions.Find( OPEN_BRACKET , TEMPDATA , (int)( TEMPV ) )) )  ) ) )  )  ) 
             {
             __context__.SourceCodeLine = 271;
-            TEMPV = (ushort) ( Functions.Find( RESULT_C , TEMPDATA , (int)( (TEMPV + 1) ) ) ) ; 
+            TEMPV = (ushort) ( Functions.Find( CLOSE_BRACKET , TEMPDATA , (int)( (TEMPV + 1) ) ) ) ; 
             __context__.SourceCodeLine = 269;
             } 
         
@@ -713,7 +713,7 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
         {
         ushort COUNT = 0;
         ushort C = 0;
-        ushort VALUE = 0;
+        ushort OUTPUT = 0;
         ushort V = 0;
         CrestronString ARRAY;
         CrestronString ITEM;
@@ -755,9 +755,9 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
                 } 
             
             __context__.SourceCodeLine = 589;
-            VALUE = (ushort) ( (GETINT( __context__ , ITEM , "index" ) + 1) ) ; 
+            OUTPUT = (ushort) ( (GETINT( __context__ , ITEM , "index" ) + 1) ) ; 
             __context__.SourceCodeLine = 590;
-            if ( Functions.TestForTrue  ( ( Functions.BoolToInt( VALUE < 1 ))  ) ) 
+            if ( Functions.TestForTrue  ( ( Functions.BoolToInt( OUTPUT < 1 ))  ) ) 
                 { 
                 __context__.SourceCodeLine = 591;
                 return ; 
@@ -773,9 +773,9 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
                 } 
             
             __context__.SourceCodeLine = 597;
-            Trace( "(API_Parse_Sources) Sources set to {0:d} for output {1:d}\r\n", (short)V, (short)VALUE) ; 
+            Trace( "(API_Parse_Sources) Sources set to {0:d} for output {1:d}\r\n", (short)V, (short)OUTPUT) ; 
             __context__.SourceCodeLine = 599;
-            OUTPUT_SOURCE [ VALUE]  .Value = (ushort) ( V ) ; 
+            OUTPUT_SOURCE [ OUTPUT]  .Value = (ushort) ( V ) ; 
             __context__.SourceCodeLine = 584;
             } 
         
@@ -786,7 +786,7 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
         {
         ushort COUNT = 0;
         ushort C = 0;
-        ushort VALUE = 0;
+        ushort OUTPUT = 0;
         short V = 0;
         CrestronString ARRAY;
         CrestronString ITEM;
@@ -828,9 +828,9 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
                 } 
             
             __context__.SourceCodeLine = 627;
-            VALUE = (ushort) ( (GETINT( __context__ , ITEM , "index" ) + 1) ) ; 
+            OUTPUT = (ushort) ( (GETINT( __context__ , ITEM , "index" ) + 1) ) ; 
             __context__.SourceCodeLine = 628;
-            if ( Functions.TestForTrue  ( ( Functions.BoolToInt( VALUE < 1 ))  ) ) 
+            if ( Functions.TestForTrue  ( ( Functions.BoolToInt( OUTPUT < 1 ))  ) ) 
                 { 
                 __context__.SourceCodeLine = 629;
                 return ; 
@@ -839,9 +839,9 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
             __context__.SourceCodeLine = 631;
             V = (short) ( Functions.Atoi( GETVALUE( __context__ , ITEM , "value" ) ) ) ; 
             __context__.SourceCodeLine = 633;
-            Trace( "(API_Parse_Volume) Volume Set to {0:d} for output {1:d}\r\n", V, (short)VALUE) ; 
+            Trace( "(API_Parse_Volume) Volume Set to {0:d} for output {1:d}\r\n", V, (short)OUTPUT) ; 
             __context__.SourceCodeLine = 635;
-            OUTPUT_VOLUME [ VALUE]  .Value = (ushort) ( V ) ; 
+            OUTPUT_VOLUME [ OUTPUT]  .Value = (ushort) ( V ) ; 
             __context__.SourceCodeLine = 622;
             } 
         
@@ -852,7 +852,7 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
         {
         ushort COUNT = 0;
         ushort C = 0;
-        ushort VALUE = 0;
+        ushort OUTPUT = 0;
         short V = 0;
         CrestronString ARRAY;
         CrestronString ITEM;
@@ -894,9 +894,9 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
                 } 
             
             __context__.SourceCodeLine = 663;
-            VALUE = (ushort) ( (GETINT( __context__ , ITEM , "index" ) + 1) ) ; 
+            OUTPUT = (ushort) ( (GETINT( __context__ , ITEM , "index" ) + 1) ) ; 
             __context__.SourceCodeLine = 664;
-            if ( Functions.TestForTrue  ( ( Functions.BoolToInt( VALUE < 1 ))  ) ) 
+            if ( Functions.TestForTrue  ( ( Functions.BoolToInt( OUTPUT < 1 ))  ) ) 
                 { 
                 __context__.SourceCodeLine = 665;
                 return ; 
@@ -912,11 +912,11 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
                 } 
             
             __context__.SourceCodeLine = 671;
-            Trace( "(API_Parse_Mute) Mute Set to {0:d} for output {1:d}\r\n", V, (short)VALUE) ; 
+            Trace( "(API_Parse_Mute) Mute Set to {0:d} for output {1:d}\r\n", V, (short)OUTPUT) ; 
             __context__.SourceCodeLine = 673;
-            G_OUTPUT_MUTE [ VALUE]  = (ushort) ( V ) ; 
+            G_OUTPUT_MUTE [ OUTPUT]  = (ushort) ( V ) ; 
             __context__.SourceCodeLine = 674;
-            OUTPUT_MUTE [ VALUE]  .Value = (ushort)( V ) ; 
+            OUTPUT_MUTE [ OUTPUT]  .Value = (ushort)( V ) ; 
             __context__.SourceCodeLine = 658;
             } 
         
