@@ -33,7 +33,7 @@ namespace UserModule_EPISODE_EA_RSP_V1_2
             
             
             __context__.SourceCodeLine = 157;
-            return ( CrestronString )( RETURN ) ; 
+            return ( RETURN ) ; 
             
             }
             
@@ -45,7 +45,7 @@ namespace UserModule_EPISODE_EA_RSP_V1_2
             __context__.SourceCodeLine = 164;
             MakeString ( RETURN , "\"{0}\":{1}", KEY , VALUE ) ; 
             __context__.SourceCodeLine = 166;
-            return ( CrestronString )( RETURN ) ; 
+            return ( RETURN ) ; 
             
             }
             
@@ -58,20 +58,20 @@ namespace UserModule_EPISODE_EA_RSP_V1_2
             __context__.SourceCodeLine = 173;
             MakeString ( QVALUE , "\"{0}\"", VALUE ) ; 
             __context__.SourceCodeLine = 175;
-            return ( CrestronString )( MAKEKVPAIRNOQUOTES( __context__ , KEY, QVALUE ) ) ; 
+            return ( MAKEKVPAIRNOQUOTES( __context__ , KEY, QVALUE ) ) ; 
             
             }
             
         private CrestronString MAKEKVPAIRINT (  SplusExecutionContext __context__, CrestronString KEY , ushort VALUE ) 
             { 
-            CrestronString QVALUE;
-            QVALUE  = new CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 512, this );
+            CrestronString RETURN;
+            RETURN  = new CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 512, this );
             
             
             __context__.SourceCodeLine = 182;
-            MakeString ( QVALUE , "\"{0}\":{1:d}", KEY , (short)( VALUE )) ; 
+            MakeString ( RETURN , "\"{0}\":{1:d}", KEY , (short)( VALUE )) ; 
             __context__.SourceCodeLine = 184;
-            return ( CrestronString )( QVALUE ) ; 
+            return ( RETURN ) ; 
             
             }
             
@@ -639,7 +639,7 @@ namespace UserModule_EPISODE_EA_RSP_V1_2
             
             ushort CURRENT = 0;
             ushort I = 0;
-            ushort OUTPUTO = 0;
+            ushort SOURCE = 0;
             
             CrestronString VALUE;
             CrestronString TEMPGET;
@@ -690,16 +690,16 @@ namespace UserModule_EPISODE_EA_RSP_V1_2
                     }
                 
                 __context__.SourceCodeLine = 559;
-                OUTPUTO = (ushort) ( Functions.Atoi( GETVALUE( __context__ , TEMPGET, "value") ) ) ; 
+                SOURCE = (ushort) ( Functions.Atoi( GETVALUE( __context__ , TEMPGET, "value") ) ) ; 
                 __context__.SourceCodeLine = 560;
-                if ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue( Functions.BoolToInt( OUTPUTO < 1 ) ) || Functions.TestForTrue( Functions.BoolToInt( OUTPUTO > 16 ) ) ))  ) ) 
+                if ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue( Functions.BoolToInt( SOURCE < 1 ) ) || Functions.TestForTrue( Functions.BoolToInt( SOURCE > 16 ) ) ))  ) ) 
                     {
                     __context__.SourceCodeLine = 561;
                     return ; 
                     }
                 
                 __context__.SourceCodeLine = 563;
-                OUTPUT_SOURCE [ I]. Value = (ushort) ( OUTPUTO ) ; 
+                OUTPUT_SOURCE [ I]. Value = (ushort) ( SOURCE ) ; 
                 __context__.SourceCodeLine = 550;
                 } 
             
@@ -778,7 +778,7 @@ namespace UserModule_EPISODE_EA_RSP_V1_2
             
             ushort CURRENT = 0;
             ushort I = 0;
-            short O = 0;
+            short MUTE = 0;
             
             CrestronString VALUE;
             CrestronString TEMPGET;
@@ -829,16 +829,16 @@ namespace UserModule_EPISODE_EA_RSP_V1_2
                     }
                 
                 __context__.SourceCodeLine = 629;
-                O = (short) ( Functions.Atoi( GETVALUE( __context__ , TEMPGET, "value") ) ) ; 
+                MUTE = (short) ( Functions.Atoi( GETVALUE( __context__ , TEMPGET, "value") ) ) ; 
                 __context__.SourceCodeLine = 630;
-                if ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue( Functions.BoolToInt( O != 0 ) ) && Functions.TestForTrue( Functions.BoolToInt( O != 1 ) ) ))  ) ) 
+                if ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue( Functions.BoolToInt( MUTE != 0 ) ) && Functions.TestForTrue( Functions.BoolToInt( MUTE != 1 ) ) ))  ) ) 
                     {
                     __context__.SourceCodeLine = 631;
                     return ; 
                     }
                 
                 __context__.SourceCodeLine = 633;
-                G_OUTPUT_MUTE [ I]  = (ushort) ( O ) ; 
+                G_OUTPUT_MUTE [ I]  = (ushort) ( MUTE ) ; 
                 __context__.SourceCodeLine = 620;
                 } 
             
@@ -1279,7 +1279,7 @@ object CLIENT_OnSocketStatus_13 ( Object __Info__ )
         
         
         __context__.SourceCodeLine = 818;
-        CSTATUS = (ushort) ( (ushort)__SocketInfo__.SocketStatus ) ; 
+        CSTATUS = (ushort) ( __SocketInfo__.SocketStatus ) ; 
         __context__.SourceCodeLine = 820;
         Trace( "(SOCKETSTATUS): Status: {0}\r\n", GETSOCKETERROR( __context__ , (ushort)( CSTATUS ) )) ; 
         __context__.SourceCodeLine = 822;

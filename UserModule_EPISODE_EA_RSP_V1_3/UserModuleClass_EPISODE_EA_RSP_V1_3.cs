@@ -740,7 +740,7 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
             } 
         
         __context__.SourceCodeLine = 584;
-        ushort __FN_FORSTART_VAL__1 = (ushort) ( (short)( 1 )) ;
+        ushort __FN_FORSTART_VAL__1 = (ushort) ( 1 ) ;
         ushort __FN_FOREND_VAL__1 = (ushort)COUNT; 
         int __FN_FORSTEP_VAL__1 = (int)1; 
         for ( C  = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ( (C  >= __FN_FORSTART_VAL__1) && (C  <= __FN_FOREND_VAL__1) ) : ( (C  <= __FN_FORSTART_VAL__1) && (C  >= __FN_FOREND_VAL__1) ) ; C  += (ushort)__FN_FORSTEP_VAL__1) 
@@ -813,7 +813,7 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
             } 
         
         __context__.SourceCodeLine = 622;
-        ushort __FN_FORSTART_VAL__1 = (ushort) ( (short)( 1 )) ;
+        ushort __FN_FORSTART_VAL__1 = (ushort) ( 1 ) ;
         ushort __FN_FOREND_VAL__1 = (ushort)COUNT; 
         int __FN_FORSTEP_VAL__1 = (int)1; 
         for ( C  = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ( (C  >= __FN_FORSTART_VAL__1) && (C  <= __FN_FOREND_VAL__1) ) : ( (C  <= __FN_FORSTART_VAL__1) && (C  >= __FN_FOREND_VAL__1) ) ; C  += (ushort)__FN_FORSTEP_VAL__1) 
@@ -879,7 +879,7 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
             } 
         
         __context__.SourceCodeLine = 658;
-        ushort __FN_FORSTART_VAL__1 = (ushort) ( (short)( 1 )) ;
+        ushort __FN_FORSTART_VAL__1 = (ushort) ( 1 ) ;
         ushort __FN_FOREND_VAL__1 = (ushort)COUNT; 
         int __FN_FORSTEP_VAL__1 = (int)1; 
         for ( C  = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ( (C  >= __FN_FORSTART_VAL__1) && (C  <= __FN_FOREND_VAL__1) ) : ( (C  <= __FN_FORSTART_VAL__1) && (C  >= __FN_FOREND_VAL__1) ) ; C  += (ushort)__FN_FORSTEP_VAL__1) 
