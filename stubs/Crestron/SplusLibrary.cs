@@ -70,7 +70,6 @@ namespace Crestron.Logos.SplusLibrary
 
         public static CrestronString ItoA(int value) { return value.ToString(); }
         public static CrestronString Chr(int code) { return ((char)code).ToString(); }
-        public static void ClearBuffer(CrestronString buffer) { buffer.UpdateValue(""); }
         public static bool TestForTrue(int value) { return value != 0; }
         public static int BoolToInt(bool value) { return value ? 1 : 0; }
         public static int ToInteger(int value) { return value; }
