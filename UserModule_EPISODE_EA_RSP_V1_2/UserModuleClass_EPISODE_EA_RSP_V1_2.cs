@@ -418,7 +418,7 @@ namespace UserModule_EPISODE_EA_RSP_V1_2
             __context__.SourceCodeLine = 391;
             RESULT = (short) ( Functions.SocketSend( CLIENT , DATA ) ) ; 
             __context__.SourceCodeLine = 393;
-            if ( Functions.TestForTrue  ( ( Functions.BoolToInt( RESULT == 0 ))  ) ) 
+            if ( Functions.TestForTrue  ( ( Functions.BoolToInt( RESULT >= 0 ))  ) ) 
                 {
                 __context__.SourceCodeLine = 394;
                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.Find( "\"password\"" , CMD ) > 0 ))  ) ) 

@@ -448,7 +448,7 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
         __context__.SourceCodeLine = 391;
         RESULT = (short) ( Functions.SocketSend( CLIENT , TEMP ) ) ; 
         __context__.SourceCodeLine = 393;
-        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (RESULT == 0) )  ) ) 
+        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (RESULT >= 0) )  ) ) 
             { 
             __context__.SourceCodeLine = 394;
             if ( Functions.Find( "\"password\"" , CMD ) > 0 )
