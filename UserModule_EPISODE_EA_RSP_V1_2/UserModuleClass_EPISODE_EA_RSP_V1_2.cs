@@ -155,6 +155,7 @@ namespace UserModule_EPISODE_EA_RSP_V1_2
         private CrestronString GETOBJECT (  SplusExecutionContext __context__, CrestronString DATA , CrestronString VALUE ) 
             { 
             ushort POS = 0;
+            ushort OPENPOS = 1;
             
             CrestronString FGC;
             CrestronString LGC;
@@ -210,8 +211,10 @@ namespace UserModule_EPISODE_EA_RSP_V1_2
             __context__.SourceCodeLine = 267;
             POS = (ushort) ( Functions.Find( LGC , DATACOPY ) ) ; 
             __context__.SourceCodeLine = 269;
-            while ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.TestForTrue( Functions.BoolToInt( Functions.Find( FGC , DATACOPY , (int)(POS) ) != 0 ) ) && Functions.TestForTrue( Functions.BoolToInt( POS > Functions.Find( FGC , DATACOPY , (int)(POS) ) ) )))  ) ) 
+            while ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.TestForTrue( Functions.BoolToInt( Functions.Find( FGC , DATACOPY , (int)((OPENPOS + 1)) ) != 0 ) ) && Functions.TestForTrue( Functions.BoolToInt( POS > Functions.Find( FGC , DATACOPY , (int)((OPENPOS + 1)) ) ) )))  ) ) 
                 { 
+                __context__.SourceCodeLine = 270;
+                OPENPOS = (ushort) ( Functions.Find( FGC , DATACOPY , (int)((OPENPOS + 1)) ) ) ; 
                 __context__.SourceCodeLine = 271;
                 POS = (ushort) ( Functions.Find( LGC , DATACOPY , (int)((POS + 1)) ) ) ; 
                 __context__.SourceCodeLine = 269;

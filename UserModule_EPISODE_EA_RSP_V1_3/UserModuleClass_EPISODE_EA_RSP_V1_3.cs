@@ -187,6 +187,7 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
     private CrestronString GETOBJECT ( SplusExecutionContext __context__, CrestronString DATA , CrestronString VALUE )
         {
         ushort TEMPV = 0;
+        ushort OPENPOS = 1;
         CrestronString OPEN_BRACKET;
         CrestronString CLOSE_BRACKET;
         CrestronString PREFIX;
@@ -240,8 +241,10 @@ namespace UserModule_EPISODE_EA_RSP_V1_3
         __context__.SourceCodeLine = 267;
         TEMPV = (ushort) ( Functions.Find( CLOSE_BRACKET , TEMPDATA ) ) ; 
         __context__.SourceCodeLine = 269;
-        while ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( OPEN_BRACKET , TEMPDATA , (int)( TEMPV ) ) != 0) )  )  && Functions.TestForTrue  ( ( Functions.BoolToInt (TEMPV > Functions.Find( OPEN_BRACKET , TEMPDATA , (int)( TEMPV ) )) )  ) ) )  )  ) 
+        while ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( OPEN_BRACKET , TEMPDATA , (int)( (OPENPOS + 1) ) ) != 0) )  )  && Functions.TestForTrue  ( ( Functions.BoolToInt (TEMPV > Functions.Find( OPEN_BRACKET , TEMPDATA , (int)( (OPENPOS + 1) ) )) )  ) ) )  )  ) 
             {
+            __context__.SourceCodeLine = 270;
+            OPENPOS = (ushort) ( Functions.Find( OPEN_BRACKET , TEMPDATA , (int)( (OPENPOS + 1) ) ) ) ; 
             __context__.SourceCodeLine = 271;
             TEMPV = (ushort) ( Functions.Find( CLOSE_BRACKET , TEMPDATA , (int)( (TEMPV + 1) ) ) ) ; 
             __context__.SourceCodeLine = 269;
